@@ -1,0 +1,12 @@
+namespace Belrilor.AesEdsCreator.Data
+{
+	/// <summary>
+	/// Binds one array definition to a module together with its NoOfSubs.
+	/// </summary>
+	public interface IModuleArrayLink<T> where T : IModuleArray
+	{
+		int NoOfSubs { get; }
+
+		T ModuleArray { get; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace Belrilor.AesEdsCreator.Data
+{
+	public interface IModuleObject : IModuleObjectBase
+	{
+		/// <summary>
+		/// A plain object may span main indices from FirstMainIndex to LastMainIndex.
+		/// </summary>
+		int FirstMainIndex { get; }
+
+		int LastMainIndex { get; }
+	}
+}

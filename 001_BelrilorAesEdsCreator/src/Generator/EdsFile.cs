@@ -1,0 +1,439 @@
+using System;
+using System.Linq;
+
+using EDSLibWrapper;
+
+using Belrilor.CodeIsolators.IO;
+
+namespace Belrilor.AesEdsCreator.Generator
+{
+    /// <summary>
+    /// Wraps one EDSStorage opened by Load. Until Load runs, every accessor throws
+    /// NO_EDSFILE_LOADED, except SetDeviceInfo, which throws ERROR_SET_DEVICEINFO. Close and Save
+    /// do nothing when nothing is loaded.
+    /// </summary>
+    public class EdsFile : IEdsFile, IDisposable
+    {
+
+        #region private fields
+
+        private readonly IFile file;
+        private readonly IPath path;
+
+        /// <summary>
+        /// Path given to Load. SetFileInfo writes setup.ini into this file's directory, so Load
+        /// must come first.
+        /// </summary>
+        private string cachedFileName;
+        private IStorage edsStorage;
+        private IntPtr progressPointer;
+        private PEDSPROGRESSCB progressCallback;
+        private bool localEdsUsed;
+        private string localEdsPath;
+        private readonly IIniAccess iniAccess;
+
+        /// <summary>
+        /// Flag indicating an npm to eds migration has been performed.
+        /// </summary>
+        private bool hasBeenMigrated;
+
+        #endregion
+
+        #region constructor / destructor
+
+        public EdsFile(IFile file, IPath path)
+            : this(file, path, new InternalIniAccess())
+        {
+
+        }
+
+        /// <summary>
+        /// Lets a different IIniAccess be supplied; the public constructor always uses
+        /// InternalIniAccess.
+        /// </summary>
+        internal EdsFile(IFile file, IPath path, IIniAccess iniAccess)
+        {
+            this.file = file;
+            this.path = path;
+            this.iniAccess = iniAccess;
+        }
+
+        /// <summary>
+        /// Disposing only closes the storage, so it follows the same rules as Close.
+        /// </summary>
+        public void Dispose() => this.Close();
+        #endregion
+
+        #region public methods
+
+        public void Load(string filePath)
+        {
+            this.edsStorage = new EDSStorage(filePath, true);
+            this.cachedFileName = filePath;
+        }
+
+        /// <summary>
+        /// The field is cleared before disposing, so a second Close or Dispose does nothing.
+        /// Exceptions from Dispose are swallowed, so closing never throws.
+        /// </summary>
+        public void Close()
+        {
+
+            var edsStorage = this.edsStorage;
+            this.edsStorage = null;
+
+            if (edsStorage != null)
+            {
+                try
+                {
+                    edsStorage.Dispose();
+                }
+                catch (Exception)
+                {
+                    // ignored
+                }
+            }
+
+        }
+
+        public IEdsObject CreateObject()
+        {
+            object edsObj;
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+                edsObj = edsStorage.CreateInterface(typeof(IEDSObject));
+            }
+            else
+            {
+                throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
+            }
+
+
+            // A null from CreateInterface is reported as CANT_CREATE_EDSOBJECT rather than
+            // returned.
+            if (edsObj != null)
+            {
+                return new EdsObject();
+            }
+
+            throw new AesEdsCreatorException(AesEdsCreatorErrors.CANT_CREATE_EDSOBJECT);
+        }
+
+        public IEdsFileInfo CreateFileInfo()
+        {
+            object fileInfoObj;
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+                fileInfoObj = edsStorage.CreateInterface(typeof(IEDSFileInfo));
+            }
+            else
+            {
+                throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
+            }
+
+
+            if (fileInfoObj != null)
+            {
+                return new EdsFileInfo((IEDSFileInfo)fileInfoObj);
+            }
+
+            throw new AesEdsCreatorException(AesEdsCreatorErrors.CANT_CREATE_FILEINFO);
+        }
+
+        public IEdsDeviceInfo CreateDeviceInfo()
+        {
+            object devIdObj;
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+                devIdObj = edsStorage.CreateInterface(typeof(IEDSDeviceIdentification));
+            }
+            else
+            {
+                throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
+            }
+
+
+            if (devIdObj != null)
+            {
+                return new EdsDeviceInfo((IEDSDeviceIdentification)devIdObj);
+            }
+
+            throw new AesEdsCreatorException(AesEdsCreatorErrors.CANT_CREATE_DEVICEINFO);
+        }
+
+        public IEdsObject GetObject(ushort mainIndex, byte subIndex)
+        {
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+                // Values are copied into a new EdsObject. Enum and integer fields are narrowed by
+                // casts, and any nonzero PDOMapping becomes true. HighLimit, LowLimit and ObjFlags
+                // are left unset.
+                var edsObj = (IEDSObject)edsStorage.GetObject(mainIndex, subIndex);
+
+                return new EdsObject
+                {
+                    AccessType = (byte)edsObj.AccessType,
+                    DataType = (ushort)edsObj.DataType,
+                    DefaultValue = edsObj.Default,
+                    Denotation = edsObj.DataDescription,
+                    DownloadFile = edsObj.Download,
+                    ObjectKind = (byte)edsObj.ObjectKind,
+                    ObjectType = (byte)edsObj.ObjectType,
+                    ParameterName = edsObj.Name,
+                    ParameterValue = edsObj.Value,
+                    PDOMapping = edsObj.PDOMapping != 0,
+                    SubNumber = (byte)edsObj.SubIndex,
+                    UploadFile = edsObj.Upload
+                };
+            }
+
+            throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
+        }
+
+        public IEdsFileInfo GetFileInfo()
+        {
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+                return new EdsFileInfo((IEDSFileInfo)edsStorage.FileInfo);
+            }
+
+            throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
+        }
+
+        public void Save(string filePath)
+        {
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+                // ExportToFile returns a second storage for the written file; both it and the
+                // current storage are disposed here.
+                var newEdsStorage = edsStorage.ExportToFile(filePath);
+
+                edsStorage.Dispose();
+
+                newEdsStorage.Dispose();
+
+            }
+        }
+
+        public void SetObject(ushort mainIndex, byte subIndex, IEdsObject edsObject)
+        {
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+
+                // Each call builds a fresh wrapper, adds it to the storage and then disposes it.
+                // Null strings become "" except Name, which is passed as is. The sub index comes
+                // from the parameter, not from SubNumber.
+                var obj = (IEDSObject)edsStorage.CreateInterface(typeof(IEDSObject));
+
+                obj.MainIndex = mainIndex;
+                obj.SubIndex = subIndex;
+
+                obj.Download = edsObject.DownloadFile ?? "";
+                obj.Upload = edsObject.UploadFile ?? "";
+
+                obj.DataType = edsObject.DataType;
+                obj.DataDescription = edsObject.Denotation ?? "";
+                obj.Default = edsObject.DefaultValue ?? "";
+                obj.Name = edsObject.ParameterName;
+                obj.Value = edsObject.ParameterValue ?? "";
+
+                obj.ObjectKind = edsObject.ObjectKind;
+                obj.ObjectType = edsObject.ObjectType;
+                obj.PDOMapping = edsObject.PDOMapping ? 1 : 0;
+                obj.AccessType = (EDSLibWrapper.OBJECTACCESSTYPES)edsObject.AccessType;
+
+                edsStorage.AddObject(obj);
+                obj.Dispose();
+
+
+            }
+            else
+            {
+                throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
+            }
+        }
+
+        public void SetFileInfo(IEdsFileInfo fileInfo)
+        {
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+
+                // The parser versions go to the "File Info" section of setup.ini, next to the
+                // loaded file, before the storage's own file info is touched.
+                this.iniAccess.WriteIntegerValue(this.path.Combine(this.path.GetDirectoryName(this.cachedFileName), "setup.ini"), "File Info", "Majparser version", fileInfo.MajParserVersion);
+                this.iniAccess.WriteIntegerValue(this.path.Combine(this.path.GetDirectoryName(this.cachedFileName), "setup.ini"), "File Info", "Minparser version", fileInfo.MinParserVersion);
+
+                var fileInfoObj = (IEDSFileInfo)edsStorage.FileInfo;
+
+                fileInfoObj.CreatedBy = fileInfo.CreatedBy;
+                fileInfoObj.CreationTime = fileInfo.CreationTime;
+                fileInfoObj.CreationDate = fileInfo.CreationDate;
+                fileInfoObj.BuildNumber = fileInfo.BuildNumber;
+                fileInfoObj.FileName = fileInfo.FileName;
+                fileInfoObj.FileRevision = fileInfo.FileRevision;
+                fileInfoObj.FileVersion = fileInfo.FileVersion;
+                fileInfoObj.FileVersionDsp306 = fileInfo.FileVersionDsp306;
+                fileInfoObj.ModificationTime = fileInfo.ModificationTime;
+                fileInfoObj.ModificationDate = fileInfo.ModificationDate;
+
+                fileInfoObj.Dispose();
+            }
+            else
+            {
+                throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
+            }
+        }
+
+        public IEdsDeviceInfo GetDeviceInfo()
+        {
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+                return new EdsDeviceInfo((IEDSDeviceIdentification)edsStorage.DeviceInfo);
+            }
+
+            throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
+        }
+
+        public void SetDeviceInfo(IEdsDeviceInfo deviceInfo)
+        {
+
+            var edsStorage = this.edsStorage;
+
+            if (edsStorage != null)
+            {
+                var devIdObj = (IEDSDeviceIdentification)edsStorage.DeviceInfo;
+
+                devIdObj.CANOpenMajorVersion = deviceInfo.CanOpenMajorVersion;
+                devIdObj.CANOpenMinorVersion = deviceInfo.CanOpenMinorVersion;
+                devIdObj.ISOLayer = deviceInfo.IsoLayer;
+
+                devIdObj.Vendor = deviceInfo.Vendor;
+                devIdObj.VendorId = deviceInfo.VendorId;
+
+                devIdObj.EDSProductName = deviceInfo.EdsProductName;
+
+                devIdObj.MajorRevision = deviceInfo.MajorRevision;
+
+                devIdObj.MinorRevision = deviceInfo.MinorRevision;
+
+                devIdObj.ProductCode = deviceInfo.ProductCode;
+                devIdObj.PProd = deviceInfo.PProd;
+
+                devIdObj.ConfigurationSW = deviceInfo.ConfigurationSw;
+                devIdObj.Baudrate = Convert.ToUInt32(deviceInfo.Baudrate);
+
+                // ListBaudRates is read as a binary digit string, so "1011" gives 11. Other digits
+                // throw FormatException, and more than 32 digits overflow.
+                uint iBaudrateSupport = this.ConvertBaudrateSupport(deviceInfo.ListBaudRates);
+                devIdObj.BaudrateSupport = iBaudrateSupport;
+
+                devIdObj.Device = deviceInfo.Device;
+
+                devIdObj.DHCP = deviceInfo.Dhcp ? 1 : 0;
+                devIdObj.GroupMessaging = deviceInfo.GroupMessaging ? 1 : 0;
+                devIdObj.LSS_Supported = deviceInfo.LssSupported ? 1 : 0;
+                devIdObj.SimpleBoot = deviceInfo.SimpleBoot ? 1 : 0;
+
+                // Single needs exactly one ".ico" path and exactly one ".bmp" path; zero or
+                // several throw InvalidOperationException. The extension match is case-sensitive,
+                // so ".ICO" is not found.
+                devIdObj.Device_Icon = deviceInfo.ListIconPath.Single(x => System.IO.Path.GetExtension(x) == ".ico");
+                devIdObj.Navigation_Icon = deviceInfo.ListIconPath.Single(x => System.IO.Path.GetExtension(x) == ".bmp");
+
+                devIdObj.GranularitySupport = Convert.ToBoolean(deviceInfo.GranularitySupport);
+
+                devIdObj.BootUpIdentification = Convert.ToBoolean(deviceInfo.BootUpIdentification);
+                devIdObj.BootUpOptional = Convert.ToBoolean(deviceInfo.BootUpOptional);
+                devIdObj.BootUpSoftware = Convert.ToBoolean(deviceInfo.BootUpSoftware);
+
+                devIdObj.MultiplexCycleSupported = deviceInfo.MultiplexCycleSupported;
+
+                devIdObj.OrderCode = deviceInfo.OrderCode;
+
+                // The filled object is handed back to the storage before it is disposed.
+                edsStorage.SetDeviceInfo(devIdObj);
+
+
+                devIdObj.Dispose();
+            }
+            else
+            {
+                throw new AesEdsCreatorException(AesEdsCreatorErrors.ERROR_SET_DEVICEINFO);
+            }
+        }
+
+        #endregion
+
+        #region private methods
+
+        #region event callback
+
+        private void OnEDSSysProgressCallback(uint msgid, IntPtr lparam)
+        {
+        }
+
+        #endregion
+
+        #region device info creation methods
+
+        private void FillArrayWithStringContent(IEdsDeviceInfo deviceInfo)
+        {
+            foreach (var i in deviceInfo.SupportedLanguagePack)
+            {
+                if (i != null)
+                {
+                    if (i.Name == null)
+                        throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_NAME_FOR_LANGUAGEPACK);
+                    if (i.Category == null)
+                        throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_CATEGORY_FOR_LANGUAGEPACK);
+                    if (i.ListDescriptions[0].Description == null)
+                        throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_SUPPORTED_LANGUAGE);
+                }
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Base 2: each character is one bit of the supported-baud-rate mask.
+        /// </summary>
+        private uint ConvertBaudrateSupport(string baudRateSupport)
+        {
+            return Convert.ToUInt32(baudRateSupport, 2);
+        }
+
+        #endregion
+
+        #region help methods
+
+        #endregion
+
+    }
+}

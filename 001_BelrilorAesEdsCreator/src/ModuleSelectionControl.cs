@@ -23,7 +23,7 @@ namespace Belrilor.AesEdsCreator
         #region Properties
         /// <summary>
         /// Returns the live binding list. Adding to it raises ListChanged but creates no list view
-        /// item; InitializeModuleList builds those.
+        /// item; InitializeModuleList builds those when the control loads.
         /// </summary>
         public IList<IModule> SourceModules
         {
@@ -90,15 +90,25 @@ namespace Belrilor.AesEdsCreator
 
         #region Events
         /// <summary>
+        /// Builds the available list from the modules put into SourceModules before the control
+        /// is shown.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            this.InitializeModuleList();
+        }
+
+        /// <summary>
         /// Runs on every change to either list. It first strikes out every available item. Then it
-        /// clears the strikeout only on items whose Tag is, by reference, a selected module, and
-        /// only while the selected count is below SelectedItemsMaxCount.
+        /// clears the strikeout on items whose Tag is, by reference, a source module, but only
+        /// while the selected count is below SelectedItemsMaxCount.
         /// </summary>
         private void OnBindingListChanged(object sender, ListChangedEventArgs e)
         {
             foreach (ListViewItem lvi in this.availableModuleList.Items)
                 lvi.Font = new System.Drawing.Font(lvi.Font, lvi.Font.Style | System.Drawing.FontStyle.Strikeout);
-            foreach(IModule module in this.selectedModulListBindingList)
+            foreach(IModule module in this.sourceModulListBindingList)
             {
                 foreach(ListViewItem lvi in this.availableModuleList.Items)
                 {

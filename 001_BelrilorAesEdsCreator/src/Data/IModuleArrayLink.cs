@@ -5,8 +5,8 @@ namespace Belrilor.AesEdsCreator.Data
 	/// </summary>
 	public interface IModuleArrayLink<T> where T : IModuleArray
 	{
-		int NoOfSubs { get; }
+		int NoOfSubs { get; set; }
 
-		T ModuleArray { get; }
+		T ModuleArray { get; set; }
 	}
 }

@@ -5,8 +5,8 @@ namespace Belrilor.AesEdsCreator.Data
 		/// <summary>
 		/// A plain object may span main indices from FirstMainIndex to LastMainIndex.
 		/// </summary>
-		int FirstMainIndex { get; }
+		int FirstMainIndex { get; set; }
 
-		int LastMainIndex { get; }
+		int LastMainIndex { get; set; }
 	}
 }

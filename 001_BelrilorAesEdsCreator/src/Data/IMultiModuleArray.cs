@@ -5,6 +5,6 @@ namespace Belrilor.AesEdsCreator.Data
 		/// <summary>
 		/// One main index, unlike ISingleModuleArray which takes a first-to-last range.
 		/// </summary>
-		int MainIndex { get; }
+		int MainIndex { get; set; }
 	}
 }

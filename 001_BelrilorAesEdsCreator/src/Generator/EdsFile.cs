@@ -21,8 +21,7 @@ namespace Belrilor.AesEdsCreator.Generator
         private readonly IPath path;
 
         /// <summary>
-        /// Path given to Load. SetFileInfo writes setup.ini into this file's directory, so Load
-        /// must come first.
+        /// Path given to Load.
         /// </summary>
         private string cachedFileName;
         private IStorage edsStorage;
@@ -42,14 +41,14 @@ namespace Belrilor.AesEdsCreator.Generator
         #region constructor / destructor
 
         public EdsFile(IFile file, IPath path)
-            : this(file, path, new InternalIniAccess())
+            : this(file, path, new IniAccess())
         {
 
         }
 
         /// <summary>
         /// Lets a different IIniAccess be supplied; the public constructor always uses
-        /// InternalIniAccess.
+        /// IniAccess.
         /// </summary>
         internal EdsFile(IFile file, IPath path, IIniAccess iniAccess)
         {
@@ -261,7 +260,7 @@ namespace Belrilor.AesEdsCreator.Generator
                 obj.ObjectKind = edsObject.ObjectKind;
                 obj.ObjectType = edsObject.ObjectType;
                 obj.PDOMapping = edsObject.PDOMapping ? 1 : 0;
-                obj.AccessType = (EDSLibWrapper.OBJECTACCESSTYPES)edsObject.AccessType;
+                obj.AccessType = (EDSLibWrapper.ObjectAccess)edsObject.AccessType;
 
                 edsStorage.AddObject(obj);
                 obj.Dispose();
@@ -281,24 +280,20 @@ namespace Belrilor.AesEdsCreator.Generator
 
             if (edsStorage != null)
             {
-
-                // The parser versions go to the "File Info" section of setup.ini, next to the
-                // loaded file, before the storage's own file info is touched.
-                this.iniAccess.WriteIntegerValue(this.path.Combine(this.path.GetDirectoryName(this.cachedFileName), "setup.ini"), "File Info", "Majparser version", fileInfo.MajParserVersion);
-                this.iniAccess.WriteIntegerValue(this.path.Combine(this.path.GetDirectoryName(this.cachedFileName), "setup.ini"), "File Info", "Minparser version", fileInfo.MinParserVersion);
-
                 var fileInfoObj = (IEDSFileInfo)edsStorage.FileInfo;
 
                 fileInfoObj.CreatedBy = fileInfo.CreatedBy;
                 fileInfoObj.CreationTime = fileInfo.CreationTime;
                 fileInfoObj.CreationDate = fileInfo.CreationDate;
-                fileInfoObj.BuildNumber = fileInfo.BuildNumber;
                 fileInfoObj.FileName = fileInfo.FileName;
                 fileInfoObj.FileRevision = fileInfo.FileRevision;
                 fileInfoObj.FileVersion = fileInfo.FileVersion;
-                fileInfoObj.FileVersionDsp306 = fileInfo.FileVersionDsp306;
+                fileInfoObj.EDSVersion = fileInfo.EDSVersion;
+                fileInfoObj.Description = fileInfo.Description;
                 fileInfoObj.ModificationTime = fileInfo.ModificationTime;
                 fileInfoObj.ModificationDate = fileInfo.ModificationDate;
+                fileInfoObj.ModifiedBy = fileInfo.ModifiedBy;
+                fileInfoObj.LastEDS = fileInfo.LastEDS;
 
                 fileInfoObj.Dispose();
             }
@@ -330,50 +325,38 @@ namespace Belrilor.AesEdsCreator.Generator
             {
                 var devIdObj = (IEDSDeviceIdentification)edsStorage.DeviceInfo;
 
-                devIdObj.CANOpenMajorVersion = deviceInfo.CanOpenMajorVersion;
-                devIdObj.CANOpenMinorVersion = deviceInfo.CanOpenMinorVersion;
-                devIdObj.ISOLayer = deviceInfo.IsoLayer;
+                devIdObj.VendorName = deviceInfo.VendorName;
+                devIdObj.VendorNumber = deviceInfo.VendorNumber;
+                devIdObj.ProductName = deviceInfo.ProductName;
+                devIdObj.ProductNumber = deviceInfo.ProductNumber;
+                devIdObj.RevisionNumber = deviceInfo.RevisionNumber;
+                devIdObj.ProductVersion = deviceInfo.ProductVersion;
+                devIdObj.ProductRevision = deviceInfo.ProductRevision;
 
-                devIdObj.Vendor = deviceInfo.Vendor;
-                devIdObj.VendorId = deviceInfo.VendorId;
+                devIdObj.BaudRate_10 = deviceInfo.BaudRate10 ? 1 : 0;
+                devIdObj.BaudRate_20 = deviceInfo.BaudRate20 ? 1 : 0;
+                devIdObj.BaudRate_50 = deviceInfo.BaudRate50 ? 1 : 0;
+                devIdObj.BaudRate_100 = deviceInfo.BaudRate100 ? 1 : 0;
+                devIdObj.BaudRate_125 = deviceInfo.BaudRate125 ? 1 : 0;
+                devIdObj.BaudRate_250 = deviceInfo.BaudRate250 ? 1 : 0;
+                devIdObj.BaudRate_500 = deviceInfo.BaudRate500 ? 1 : 0;
+                devIdObj.BaudRate_800 = deviceInfo.BaudRate800 ? 1 : 0;
+                devIdObj.BaudRate_1000 = deviceInfo.BaudRate1000 ? 1 : 0;
 
-                devIdObj.EDSProductName = deviceInfo.EdsProductName;
-
-                devIdObj.MajorRevision = deviceInfo.MajorRevision;
-
-                devIdObj.MinorRevision = deviceInfo.MinorRevision;
-
-                devIdObj.ProductCode = deviceInfo.ProductCode;
-                devIdObj.PProd = deviceInfo.PProd;
-
-                devIdObj.ConfigurationSW = deviceInfo.ConfigurationSw;
-                devIdObj.Baudrate = Convert.ToUInt32(deviceInfo.Baudrate);
-
-                // ListBaudRates is read as a binary digit string, so "1011" gives 11. Other digits
-                // throw FormatException, and more than 32 digits overflow.
-                uint iBaudrateSupport = this.ConvertBaudrateSupport(deviceInfo.ListBaudRates);
-                devIdObj.BaudrateSupport = iBaudrateSupport;
-
-                devIdObj.Device = deviceInfo.Device;
-
-                devIdObj.DHCP = deviceInfo.Dhcp ? 1 : 0;
+                devIdObj.SimpleBootUpMaster = deviceInfo.SimpleBootUpMaster ? 1 : 0;
+                devIdObj.SimpleBootUpSlave = deviceInfo.SimpleBootUpSlave ? 1 : 0;
+                devIdObj.ExtendedBootUpMaster = deviceInfo.ExtendedBootUpMaster ? 1 : 0;
+                devIdObj.ExtendedBootUpSlave = deviceInfo.ExtendedBootUpSlave ? 1 : 0;
                 devIdObj.GroupMessaging = deviceInfo.GroupMessaging ? 1 : 0;
                 devIdObj.LSS_Supported = deviceInfo.LssSupported ? 1 : 0;
-                devIdObj.SimpleBoot = deviceInfo.SimpleBoot ? 1 : 0;
 
-                // Single needs exactly one ".ico" path and exactly one ".bmp" path; zero or
-                // several throw InvalidOperationException. The extension match is case-sensitive,
-                // so ".ICO" is not found.
-                devIdObj.Device_Icon = deviceInfo.ListIconPath.Single(x => System.IO.Path.GetExtension(x) == ".ico");
-                devIdObj.Navigation_Icon = deviceInfo.ListIconPath.Single(x => System.IO.Path.GetExtension(x) == ".bmp");
+                devIdObj.Granularity = deviceInfo.Granularity;
+                devIdObj.DynamicChannelsSupported = deviceInfo.DynamicChannelsSupported;
+                devIdObj.NrOfRXPDO = deviceInfo.NrOfRXPDO;
+                devIdObj.NrOfTXPDO = deviceInfo.NrOfTXPDO;
 
-                devIdObj.GranularitySupport = Convert.ToBoolean(deviceInfo.GranularitySupport);
-
-                devIdObj.BootUpIdentification = Convert.ToBoolean(deviceInfo.BootUpIdentification);
-                devIdObj.BootUpOptional = Convert.ToBoolean(deviceInfo.BootUpOptional);
-                devIdObj.BootUpSoftware = Convert.ToBoolean(deviceInfo.BootUpSoftware);
-
-                devIdObj.MultiplexCycleSupported = deviceInfo.MultiplexCycleSupported;
+                devIdObj.LMT_ManufacturerName = deviceInfo.LmtManufacturerName;
+                devIdObj.LMT_ProductName = deviceInfo.LmtProductName;
 
                 devIdObj.OrderCode = deviceInfo.OrderCode;
 
@@ -397,26 +380,6 @@ namespace Belrilor.AesEdsCreator.Generator
 
         private void OnEDSSysProgressCallback(uint msgid, IntPtr lparam)
         {
-        }
-
-        #endregion
-
-        #region device info creation methods
-
-        private void FillArrayWithStringContent(IEdsDeviceInfo deviceInfo)
-        {
-            foreach (var i in deviceInfo.SupportedLanguagePack)
-            {
-                if (i != null)
-                {
-                    if (i.Name == null)
-                        throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_NAME_FOR_LANGUAGEPACK);
-                    if (i.Category == null)
-                        throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_CATEGORY_FOR_LANGUAGEPACK);
-                    if (i.ListDescriptions[0].Description == null)
-                        throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_SUPPORTED_LANGUAGE);
-                }
-            }
         }
 
         #endregion

@@ -31,7 +31,7 @@ namespace Belrilor.AesEdsCreator.Generator
         private readonly IDictionary<string, ArrayCount<IMultiModuleArray>> dictModulesInEds;
 
         /// <summary>
-        /// A map (moduleNumber to PdoCount) used during writing RPdos.
+        /// A map (pdoNumber to PdoCount) used during writing RPdos.
         /// </summary>
         /// <remarks>
         /// Info about used Pdos
@@ -39,7 +39,7 @@ namespace Belrilor.AesEdsCreator.Generator
         private readonly IDictionary<int, PdoCount> dictRPdo;
 
         /// <summary>
-        /// A map (moduleNumber to PdoCount) used during writing TPdos.
+        /// A map (pdoNumber to PdoCount) used during writing TPdos.
         /// </summary>
         /// <remarks>
         /// Info about used Pdos
@@ -58,7 +58,7 @@ namespace Belrilor.AesEdsCreator.Generator
             this.file = file;
             this.path = path;
 
-            // The maps start empty for each generator. dictRPdo and dictTPdo are keyed by module
+            // The maps start empty for each generator. dictRPdo and dictTPdo are keyed by PDO
             // number, dictModulesInEds by reference name.
             this.dictModulesInEds = new Dictionary<string, ArrayCount<IMultiModuleArray>>();
             this.dictRPdo = new Dictionary<int, PdoCount>();
@@ -85,6 +85,8 @@ namespace Belrilor.AesEdsCreator.Generator
             {
                 throw new ArgumentException(e.Message, e);
             }
+
+            this.SaveEdsFile(productName, outputFilePath);
         }
     }
 }

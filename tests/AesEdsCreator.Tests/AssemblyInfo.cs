@@ -1,0 +1,4 @@
+using Xunit;
+
+// the Windows Forms tests share one message loop
+[assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -384,14 +384,6 @@ namespace Belrilor.AesEdsCreator.Generator
 
         #endregion
 
-        /// <summary>
-        /// Base 2: each character is one bit of the supported-baud-rate mask.
-        /// </summary>
-        private uint ConvertBaudrateSupport(string baudRateSupport)
-        {
-            return Convert.ToUInt32(baudRateSupport, 2);
-        }
-
         #endregion
 
         #region help methods

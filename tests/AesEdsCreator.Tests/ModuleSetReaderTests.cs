@@ -80,14 +80,19 @@ namespace Belrilor.AesEdsCreator.Tests
                 + ModuleObject("B", "WR", "MultiLingual", 0, 3)
                 + ModuleObject("C", "WO", "SingleIndex", 1, 1)
                 + ModuleObject("D", "CONST", "Sideways", 0, 3)
-                + ModuleObject("E", "RO", "SingleLingular", 0, 3),
+                + ModuleObject("E", "RO", "SingleLingular", 0, 3)
+                + ModuleObject("F", "RO", "SingleLingular", 0, 3),
                 Module(0, "M1", MultiLink("Bus", 0), ObjectLink("A", 5, 2) + ObjectLink("B", 9, 1) + ObjectLink("C", 0, 1) + ObjectLink("D", 3, 1))
-                + Module(0, "Zu weit", MultiLink("Bus", 1), ObjectLink("E", 23, 2)),
+                + Module(0, "Zu weit", MultiLink("Bus", 1), ObjectLink("E", 23, 2))
+                + Module(1, "P1", "", ObjectLink("F", 2, 1)),
                 out electricBusMaxCount, out pneumaticBusMaxCount);
 
             // a module with an object beyond main index 23 is dropped
             IModule module = moduleSet.ElectricModules.Single();
             Assert.Equal("M1", module.ImportName);
+
+            // a first module with no multi array link is kept and gives the bus count 0
+            Assert.Equal("P1", moduleSet.PneumaticModules.Single().ImportName);
             Assert.Equal(0, pneumaticBusMaxCount);
 
             // NoOfSubs below 1 is raised to 1

@@ -12,7 +12,7 @@ namespace Belrilor.AesEdsCreator.Data
         /// <summary>
         /// Arrays and objects are parsed into name-keyed dictionaries first, so modules can resolve
         /// their links by name. Each bus count comes from the first multi array link of the first
-        /// ID 0 or ID 1 module, and is 0 when there is no such module.
+        /// ID 0 or ID 1 module, and is 0 when there is no such module or it has no multi array link.
         /// </summary>
         public IModuleSet Read(Stream stream, out int electricBusMaxCount, out int pneumaticBusMaxCount)
         {
@@ -29,8 +29,8 @@ namespace Belrilor.AesEdsCreator.Data
             ModuleSet res = new ModuleSet();
             Module module;
 
-            electricBusMaxCount = ((module = (Module)parsedModules.FirstOrDefault(mod => mod.ID == 0)) != null ? module.MultiModuleArrays[0].NoOfSubs : 0);
-            pneumaticBusMaxCount = ((module = (Module)parsedModules.FirstOrDefault(mod => mod.ID == 1)) != null ? module.MultiModuleArrays[0].NoOfSubs : 0);
+            electricBusMaxCount = ((module = (Module)parsedModules.FirstOrDefault(mod => mod.ID == 0)) != null && module.MultiModuleArrays.Count > 0 ? module.MultiModuleArrays[0].NoOfSubs : 0);
+            pneumaticBusMaxCount = ((module = (Module)parsedModules.FirstOrDefault(mod => mod.ID == 1)) != null && module.MultiModuleArrays.Count > 0 ? module.MultiModuleArrays[0].NoOfSubs : 0);
 
             res.ElectricModules = parsedModules.Where(mod => mod.ID == 0).ToList();
             res.PneumaticModules = parsedModules.Where(mod => mod.ID == 1).ToList();

@@ -9,7 +9,8 @@ namespace Belrilor.AesEdsCreator.Tests
         [Fact]
         public void AboutDialog_ListsTheLoadedAssembliesSortedByName()
         {
-            using (AboutDialog aboutDialog = new AboutDialog(typeof(AboutDialog).Assembly))
+            AboutDialog aboutDialog;
+            using (aboutDialog = new AboutDialog(typeof(AboutDialog).Assembly))
             {
                 ListView assemblyList = (ListView)aboutDialog.Controls.Find("assemblyListView", true).Single();
                 string[] names = assemblyList.Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
@@ -18,6 +19,9 @@ namespace Belrilor.AesEdsCreator.Tests
                 Assert.Equal(names.OrderBy(name => name, System.StringComparer.OrdinalIgnoreCase), names);
                 Assert.Contains("Belrilor.AesEdsCreator", aboutDialog.Text + aboutDialog.Controls.Find("descriptionLabel", true).Single().Text);
             }
+
+            // disposing reaches the form's own Dispose
+            Assert.True(aboutDialog.IsDisposed);
         }
     }
 }

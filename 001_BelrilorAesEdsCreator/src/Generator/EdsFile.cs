@@ -115,6 +115,7 @@ namespace Belrilor.AesEdsCreator.Generator
             // returned.
             if (edsObj != null)
             {
+                ((IDisposable)edsObj).Dispose();
                 return new EdsObject();
             }
 
@@ -178,10 +179,10 @@ namespace Belrilor.AesEdsCreator.Generator
             {
                 // Values are copied into a new EdsObject. Enum and integer fields are narrowed by
                 // casts, and any nonzero PDOMapping becomes true. HighLimit, LowLimit and ObjFlags
-                // are left unset.
+                // are left unset. The fetched object is disposed after the copy.
                 var edsObj = (IEDSObject)edsStorage.GetObject(mainIndex, subIndex);
 
-                return new EdsObject
+                var copy = new EdsObject
                 {
                     AccessType = (byte)edsObj.AccessType,
                     DataType = (ushort)edsObj.DataType,
@@ -196,6 +197,9 @@ namespace Belrilor.AesEdsCreator.Generator
                     SubNumber = (byte)edsObj.SubIndex,
                     UploadFile = edsObj.Upload
                 };
+
+                edsObj.Dispose();
+                return copy;
             }
 
             throw new AesEdsCreatorException(AesEdsCreatorErrors.NO_EDSFILE_LOADED);
@@ -222,8 +226,10 @@ namespace Belrilor.AesEdsCreator.Generator
             if (edsStorage != null)
             {
                 // ExportToFile returns a second storage for the written file; both it and the
-                // current storage are disposed here.
+                // current storage are disposed here, and nothing stays loaded.
                 var newEdsStorage = edsStorage.ExportToFile(filePath);
+
+                this.edsStorage = null;
 
                 edsStorage.Dispose();
 

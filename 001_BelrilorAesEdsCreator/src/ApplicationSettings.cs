@@ -11,9 +11,7 @@ namespace Belrilor.AesEdsCreator
          // added and the file must sit beside the executable.
          get
          {
-            string path =
-                  Application.StartupPath + @"\Esm_Aes.des";
-            return path;
+            return Application.StartupPath + @"\Esm_Aes.des";
          }
       }
 
@@ -21,9 +19,7 @@ namespace Belrilor.AesEdsCreator
       {
          get
          {
-            string sometoken1 =
-            Application.StartupPath + @"\Esm_Eds.eds";
-            return sometoken1;
+            return Application.StartupPath + @"\Esm_Eds.eds";
          }
       }
 

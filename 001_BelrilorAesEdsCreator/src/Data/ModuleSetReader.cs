@@ -27,10 +27,10 @@ namespace Belrilor.AesEdsCreator.Data
             IList<IModule> parsedModules = this.ParseModules(modulesDefXml.SelectNodes("/ModuleSet/Modules/Module"), singleModuleArrays, multiModuleArrays, moduleObjects);
 
             ModuleSet res = new ModuleSet();
-            Module module;
+            IModule module;
 
-            electricBusMaxCount = ((module = (Module)parsedModules.FirstOrDefault(mod => mod.ID == 0)) != null && module.MultiModuleArrays.Count > 0 ? module.MultiModuleArrays[0].NoOfSubs : 0);
-            pneumaticBusMaxCount = ((module = (Module)parsedModules.FirstOrDefault(mod => mod.ID == 1)) != null && module.MultiModuleArrays.Count > 0 ? module.MultiModuleArrays[0].NoOfSubs : 0);
+            electricBusMaxCount = ((module = parsedModules.FirstOrDefault(mod => mod.ID == 0)) != null && module.MultiModuleArrays.Count > 0 ? module.MultiModuleArrays[0].NoOfSubs : 0);
+            pneumaticBusMaxCount = ((module = parsedModules.FirstOrDefault(mod => mod.ID == 1)) != null && module.MultiModuleArrays.Count > 0 ? module.MultiModuleArrays[0].NoOfSubs : 0);
 
             res.ElectricModules = parsedModules.Where(mod => mod.ID == 0).ToList();
             res.PneumaticModules = parsedModules.Where(mod => mod.ID == 1).ToList();
@@ -46,12 +46,12 @@ namespace Belrilor.AesEdsCreator.Data
                 Module module = new Module();
                 // ModuleID is mandatory. A missing or unparseable value makes .Value throw
                 // InvalidOperationException.
-                module.ID = (int)this.ReadNumber(node, "./ModuleID/Value", true, (ulong)0).Value;
+                module.ID = (int)this.ReadNumber(node, "./ModuleID/Value", true, 0).Value;
                 module.DisplayName = this.ReadText(node, "./DisplayName/Value");
                 module.ImportName = this.ReadText(node, "./ImportName/Value");
                 // Lifted operators apply here: a null read gives null & 13, which is not equal to
                 // 0, so the flag becomes 0.
-                module.AdditionalInfoFlags = ((this.ReadNumber(node, "./AdditionalInfo/Value", false, (ulong)0) & (ushort)13) == (ushort)0 ? 1 : 0);
+                module.AdditionalInfoFlags = ((this.ReadNumber(node, "./AdditionalInfo/Value", false, 0) & 13) == 0 ? 1 : 0);
 
                 // With basePath ".", the link paths are read relative to each link node.
                 this.ParseArrayLinks(node.SelectNodes("./SingleModuleArrays/SingleModuleArrayLink"), singleModuleArrays, module.SingleModuleArrays, ".");
@@ -174,19 +174,19 @@ namespace Belrilor.AesEdsCreator.Data
                 if ((name == null) || !availableArrays.TryGetValue(name, out obj) || (obj == null))
                     continue;
 
-                obj.FirstMainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, (ulong)0).Value;
+                obj.FirstMainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, 0).Value;
                 switch (obj.MappingDirection)
                 {
                     case MappingDirection.SingleIndex:
-                        obj.FirstMainIndex = obj.LastMainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, (ulong)0).Value;
+                        obj.FirstMainIndex = obj.LastMainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, 0).Value;
                         break;
 
                     case MappingDirection.SingleLingular:
                     case MappingDirection.SingleBoth:
-                        obj.FirstMainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, (ulong)0).Value;
+                        obj.FirstMainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, 0).Value;
                         // MainIndex 3 with NoOfSubs 4 gives the range 3..6. NoOfSubs is mandatory
                         // here.
-                        obj.LastMainIndex = obj.FirstMainIndex + (int)this.ReadNumber(node, "./NoOfSubs/Value", true, (ulong)1).Value - 1;
+                        obj.LastMainIndex = obj.FirstMainIndex + (int)this.ReadNumber(node, "./NoOfSubs/Value", true, 1).Value - 1;
                         break;
 
                     case MappingDirection.MultiBoth:
@@ -260,8 +260,8 @@ namespace Belrilor.AesEdsCreator.Data
             {
                 SingleModuleArray mod = new SingleModuleArray();
                 this.ParseModuleArray(node, mod);
-                mod.FirstMainIndex = (int)this.ReadNumber(node, "./FirstMainIndex/Value", true, (ulong)0).Value;
-                mod.LastMainIndex = (int)this.ReadNumber(node, "./LastMainIndex/Value", true, (ulong)0).Value;
+                mod.FirstMainIndex = (int)this.ReadNumber(node, "./FirstMainIndex/Value", true, 0).Value;
+                mod.LastMainIndex = (int)this.ReadNumber(node, "./LastMainIndex/Value", true, 0).Value;
 
                 return mod;
             }).ToArray<SingleModuleArray>();
@@ -287,7 +287,7 @@ namespace Belrilor.AesEdsCreator.Data
             {
                 MultiModuleArray mod = new MultiModuleArray();
                 this.ParseModuleArray(node, mod);
-                mod.MainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, (ulong)0).Value;
+                mod.MainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, 0).Value;
 
                 return mod;
             }).ToArray<MultiModuleArray>(); 
@@ -324,18 +324,18 @@ namespace Belrilor.AesEdsCreator.Data
         {
             obj.Name = this.ReadText(node, "./Name/Value");
             obj.ParameterName = this.ReadText(node, "./ParameterName/Value");
-            obj.DataType = (int)this.ReadNumber(node, "./DataType/Value", true, (ulong)0).Value;
+            obj.DataType = (int)this.ReadNumber(node, "./DataType/Value", true, 0).Value;
             obj.AccessType = this.ParseAccessType(this.ReadText(node, "./AccessType/Value"));
             obj.DefaultValue = this.ReadText(node, "./DefaultValue/Value");
             // PdoMapping is mandatory, and any value above 0 counts as mappable.
-            obj.PdoMappable = (this.ReadNumber(node, "./PdoMapping/Value", true, (ulong)0).Value > 0);
+            obj.PdoMappable = (this.ReadNumber(node, "./PdoMapping/Value", true, 0).Value > 0);
             if (obj.PdoMappable)
             {
                 obj.MappingDirection = this.ParseMappingDirection(this.ReadText(node, "./Direction/Value"));
                 // For objects both PDO bounds are optional and default to 0 and 7. For arrays
                 // below they are mandatory.
-                obj.FirstMappablePdo = (int)this.ReadNumber(node, "./FirstMappablePDO/Value", false, (ulong)0).Value;
-                obj.LastMappablePdo = (int)this.ReadNumber(node, "./LastMappablePDO/Value", false, (ulong)7).Value;
+                obj.FirstMappablePdo = (int)this.ReadNumber(node, "./FirstMappablePDO/Value", false, 0).Value;
+                obj.LastMappablePdo = (int)this.ReadNumber(node, "./LastMappablePDO/Value", false, 7).Value;
             }
             obj.LowLimit = this.ReadText(node, "./LowLimit/Value");
             obj.HighLimit = this.ReadText(node, "./HighLimit/Value");
@@ -345,15 +345,15 @@ namespace Belrilor.AesEdsCreator.Data
         {
             array.Name = this.ReadText(node, "./Name/Value");
             array.ParameterName = this.ReadText(node, "./ParameterName/Value");
-            array.DataType = (int)this.ReadNumber(node, "./DataType/Value", true, (ulong)0).Value;
+            array.DataType = (int)this.ReadNumber(node, "./DataType/Value", true, 0).Value;
             array.AccessType = this.ParseAccessType(this.ReadText(node, "./AccessType/Value"));
             array.DefaultValue = this.ReadText(node, "./DefaultValue/Value");
-            array.PdoMappable = (this.ReadNumber(node, "./PdoMapping/Value", true, (ulong)0).Value > 0);
+            array.PdoMappable = (this.ReadNumber(node, "./PdoMapping/Value", true, 0).Value > 0);
             if (array.PdoMappable)
             {
                 array.MappingDirection = this.ParseMappingDirection(this.ReadText(node, "./Direction/Value"));
-                array.FirstMappablePdo = (int)this.ReadNumber(node, "./FirstMappablePDO/Value", true, (ulong)0).Value;
-                array.LastMappablePdo = (int)this.ReadNumber(node, "./LastMappablePDO/Value", true, (ulong)7).Value;
+                array.FirstMappablePdo = (int)this.ReadNumber(node, "./FirstMappablePDO/Value", true, 0).Value;
+                array.LastMappablePdo = (int)this.ReadNumber(node, "./LastMappablePDO/Value", true, 7).Value;
             }
             array.LowLimit = this.ReadText(node, "./LowLimit/Value");
             array.HighLimit = this.ReadText(node, "./HighLimit/Value");

@@ -99,26 +99,26 @@ namespace Belrilor.AesEdsCreator.Data
                 return true;
             }).ToArray<Module>();
 
-            Module electricModulesList = parsedModules.FirstOrDefault(mod => mod.ID == 0),
-                   pneumaticModulesList = parsedModules.FirstOrDefault(mod => mod.ID == 1);
+            Module firstElectricModule = parsedModules.FirstOrDefault(mod => mod.ID == 0),
+                   firstPneumaticModule = parsedModules.FirstOrDefault(mod => mod.ID == 1);
 
             // we need to fix the MainIndex
             // some modules are defined with SingleMainIndex flag, but do not have them set
             int mainIndex;
-            if (electricModulesList != null)
+            if (firstElectricModule != null)
             {
                 // Numbering starts at 1 in link order, so three links get 1, 2 and 3. Array
                 // instances are shared through the dictionary, so every module linking the same
                 // array sees the new MainIndex.
                 mainIndex = 1;
-                foreach (var link in electricModulesList.MultiModuleArrays)
+                foreach (var link in firstElectricModule.MultiModuleArrays)
                     link.ModuleArray.MainIndex = mainIndex++;
             }
 
-            if (pneumaticModulesList != null)
+            if (firstPneumaticModule != null)
             {
                 mainIndex = 1;
-                foreach (var link in pneumaticModulesList.MultiModuleArrays)
+                foreach (var link in firstPneumaticModule.MultiModuleArrays)
                     link.ModuleArray.MainIndex = mainIndex++;
             }
 
@@ -161,7 +161,7 @@ namespace Belrilor.AesEdsCreator.Data
         /// Objects are shared instances from the dictionary. The indices written here overwrite
         /// those set for any earlier module that links the same object.
         /// </summary>
-        private void ParseObjectLinks(XmlNodeList objectNodes, IDictionary<string, IModuleObject> availableArrays, IList<IModuleObject> moduleList)
+        private void ParseObjectLinks(XmlNodeList objectNodes, IDictionary<string, IModuleObject> availableObjects, IList<IModuleObject> moduleList)
         {
             int c = objectNodes.Count;
 
@@ -171,7 +171,7 @@ namespace Belrilor.AesEdsCreator.Data
                 string name = this.ReadText(node, "./ObjectLink/ObjectLinkName/Value");
                 IModuleObject obj;
 
-                if ((name == null) || !availableArrays.TryGetValue(name, out obj) || (obj == null))
+                if ((name == null) || !availableObjects.TryGetValue(name, out obj) || (obj == null))
                     continue;
 
                 obj.FirstMainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, 0).Value;
@@ -207,7 +207,7 @@ namespace Belrilor.AesEdsCreator.Data
 
             /* sort it - objects with equal first main index are ordered by their mapping direction */
             bool sorted;
-            IModuleObject listItem1;
+            IModuleObject listItem;
 
             // Adjacent-swap sort that repeats passes until one makes no swap. It orders by
             // FirstMainIndex ascending, then by MappingDirection enum order. For example,
@@ -228,19 +228,19 @@ namespace Belrilor.AesEdsCreator.Data
 
                         if (moduleList[i - 1].MappingDirection > moduleList[i].MappingDirection)
                         {
-                            listItem1 = moduleList[i];
+                            listItem = moduleList[i];
                             // RemoveAt(i) followed by Insert(i - 1) swaps the pair at i - 1 and i.
                             moduleList.RemoveAt(i);
-                            moduleList.Insert(i - 1, listItem1);
+                            moduleList.Insert(i - 1, listItem);
                             sorted = false;
                         }
                     }
                     else if (moduleList[i].FirstMainIndex < moduleList[i - 1].FirstMainIndex)
                     /* move the object with the lower first index above the previous one */
                     {
-                        listItem1 = moduleList[i];
+                        listItem = moduleList[i];
                         moduleList.RemoveAt(i);
-                        moduleList.Insert(i - 1, listItem1);
+                        moduleList.Insert(i - 1, listItem);
                         sorted = false;
                     }
                 }
@@ -258,12 +258,12 @@ namespace Belrilor.AesEdsCreator.Data
             XmlNodeList xmlArrays = document.SelectNodes("/ModuleSet/ModuleArrays/SingleModuleArray");
             SingleModuleArray[] arr = xmlArrays.Cast<XmlNode>().Select(node =>
             {
-                SingleModuleArray mod = new SingleModuleArray();
-                this.ParseModuleArray(node, mod);
-                mod.FirstMainIndex = (int)this.ReadNumber(node, "./FirstMainIndex/Value", true, 0).Value;
-                mod.LastMainIndex = (int)this.ReadNumber(node, "./LastMainIndex/Value", true, 0).Value;
+                SingleModuleArray array = new SingleModuleArray();
+                this.ParseModuleArray(node, array);
+                array.FirstMainIndex = (int)this.ReadNumber(node, "./FirstMainIndex/Value", true, 0).Value;
+                array.LastMainIndex = (int)this.ReadNumber(node, "./LastMainIndex/Value", true, 0).Value;
 
-                return mod;
+                return array;
             }).ToArray<SingleModuleArray>();
 
             return arr.Where(array =>
@@ -285,11 +285,11 @@ namespace Belrilor.AesEdsCreator.Data
             XmlNodeList xmlArrays = document.SelectNodes("/ModuleSet/ModuleArrays/MultiModuleArray");
             MultiModuleArray[] arr = xmlArrays.Cast<XmlNode>().Select(node =>
             {
-                MultiModuleArray mod = new MultiModuleArray();
-                this.ParseModuleArray(node, mod);
-                mod.MainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, 0).Value;
+                MultiModuleArray array = new MultiModuleArray();
+                this.ParseModuleArray(node, array);
+                array.MainIndex = (int)this.ReadNumber(node, "./MainIndex/Value", true, 0).Value;
 
-                return mod;
+                return array;
             }).ToArray<MultiModuleArray>(); 
 
             return arr.Where(array =>
@@ -305,17 +305,17 @@ namespace Belrilor.AesEdsCreator.Data
         /// </summary>
         private IDictionary<string,IModuleObject> ParseModuleObjects(XmlDocument document)
         {
-            XmlNodeList xmlArrays = document.SelectNodes("/ModuleSet/ModuleArrays/ModuleObject");
-            ModuleObject[] arr = xmlArrays.Cast<XmlNode>().Select(node =>
+            XmlNodeList xmlObjects = document.SelectNodes("/ModuleSet/ModuleArrays/ModuleObject");
+            ModuleObject[] arr = xmlObjects.Cast<XmlNode>().Select(node =>
             {
-                ModuleObject mod = new ModuleObject();
-                this.ParseModuleObjectBase(node, mod);
-                mod.SubNullName = this.ReadText(node, "./SubNullName/Value");
+                ModuleObject obj = new ModuleObject();
+                this.ParseModuleObjectBase(node, obj);
+                obj.SubNullName = this.ReadText(node, "./SubNullName/Value");
 
-                return mod;
+                return obj;
             }).ToArray<ModuleObject>();
 
-            return arr.ToDictionary<ModuleObject, string, IModuleObject>(array => array.Name, array => array);
+            return arr.ToDictionary<ModuleObject, string, IModuleObject>(obj => obj.Name, obj => obj);
         }
         #endregion
 

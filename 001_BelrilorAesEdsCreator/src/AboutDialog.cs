@@ -42,15 +42,15 @@ namespace Belrilor.AesEdsCreator
             this.components.Dispose();
          base.Dispose(disposing);
       }
-      void OkButton_Click(object o, EventArgs y)
+      void OkButton_Click(object sender, EventArgs e)
       {
          this.Close();
       }
-      void InfoButton_Click(object o, EventArgs y)
+      void InfoButton_Click(object sender, EventArgs e)
       {
          this.assemblyListView.Visible = !this.assemblyListView.Visible;
       }
-      void LinkLabel_LinkClicked(object o, LinkLabelLinkClickedEventArgs y)
+      void LinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
       {
          System.Diagnostics.Process.Start(this.linkLabel.Text);
       }

@@ -112,7 +112,7 @@ namespace Belrilor.AesEdsCreator
             {
                 foreach(ListViewItem lvi in this.availableModuleList.Items)
                 {
-                    if ((lvi.Tag is IModule) && ((IModule)lvi.Tag == module))
+                    if ((lvi.Tag is IModule) && (lvi.Tag == module))
                     {
                         if (this.selectedModulListBindingList.Count < this.selectedItemMaxCount)
                             lvi.Font = new System.Drawing.Font(lvi.Font, lvi.Font.Style & ~System.Drawing.FontStyle.Strikeout);
@@ -242,7 +242,7 @@ namespace Belrilor.AesEdsCreator
             this.btnSelDelete.PerformClick();
         }
 
-        private void OnBtnSelClearClick(object sender, EventArgs e)
+        private void OnBtnClearClick(object sender, EventArgs e)
         {
             // Both clear buttons end in the same confirmation and reset.
             this.btnSelClear.PerformClick();
@@ -429,7 +429,7 @@ namespace Belrilor.AesEdsCreator
             this.btnClear.TabIndex = 6;
             this.btnClear.Text = "Leeren";
             this.btnClear.UseVisualStyleBackColor = true;
-            this.btnClear.Click += new EventHandler(this.OnBtnSelClearClick);
+            this.btnClear.Click += new EventHandler(this.OnBtnClearClick);
             // 
             // btnExtra
             // 

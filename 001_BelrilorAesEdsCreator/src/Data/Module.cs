@@ -27,7 +27,7 @@ namespace Belrilor.AesEdsCreator.Data
         }
         #endregion
 
-        #region Propoerties
+        #region Properties
         public string DisplayName
         {
             get

@@ -32,6 +32,6 @@ namespace Belrilor.AesEdsCreator.Generator
 
 		IEdsDeviceInfo GetDeviceInfo();
 
-		void SetDeviceInfo(IEdsDeviceInfo fileInfo);
+		void SetDeviceInfo(IEdsDeviceInfo deviceInfo);
 	}
 }

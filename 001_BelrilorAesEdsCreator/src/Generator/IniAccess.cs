@@ -1,6 +1,5 @@
 using System.Text;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 using System.Security;
 
 namespace Belrilor.AesEdsCreator.Generator
